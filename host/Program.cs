@@ -57,13 +57,9 @@ public static class Host
                 Engine.Press(Enum.Parse<KeyCode>(w[1]));
                 break;
             case "trigger":
-                Contact(Find(w[1]), "OnTriggerEnter2D", w[2], other => other.AddComponent<Collider2D>());
-                break;
             case "collide":
-                Contact(Find(w[1]), "OnCollisionEnter2D", w[2], other => new Collision2D { gameObject = other });
-                break;
             case "leave":
-                Contact(Find(w[1]), "OnCollisionExit2D", null, null);
+                Contact(Find(w[1]), w[0], w.ElementAtOrDefault(2));
                 break;
             case "show":
                 Show();
@@ -101,11 +97,26 @@ public static class Host
         m?.Invoke(c, m.GetParameters().Select(p => Convert.ChangeType(argument, p.ParameterType)).ToArray());
     }
 
-    static void Contact(Component c, string message, string tag, Func<GameObject, object> contact)
+    /// <summary>An object tagged TAG enters the trigger of c's object or hits it; or that contact ends.</summary>
+    static void Contact(Component c, string kind, string tag)
     {
-        if (c != null)
+        if (c == null)
         {
-            Engine.Send(c.gameObject, message, tag == null ? null : contact(new GameObject(tag) { tag = tag }));
+            return;
+        }
+        if (kind == "leave")
+        {
+            Engine.Send(c.gameObject, "OnCollisionExit2D");
+            return;
+        }
+        GameObject other = new GameObject(tag) { tag = tag };
+        if (kind == "trigger")
+        {
+            Engine.Send(c.gameObject, "OnTriggerEnter2D", other.AddComponent<Collider2D>());
+        }
+        else
+        {
+            Engine.Send(c.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = other });
         }
     }
 

@@ -288,7 +288,7 @@ namespace UnityEngine
         public const string PrefsFile = "playerprefs.txt";
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly Dictionary<string, System.Action> scenes = new Dictionary<string, System.Action>();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, float wait)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
+        static readonly List<Routine> routines = new List<Routine>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         internal static KeyCode key;
         internal static string pending;
@@ -312,19 +312,27 @@ namespace UnityEngine
             m?.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { argument });
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        class Routine
         {
-            routines.Add((owner, routine, 0));
-            Step(routines.Count - 1);
+            public MonoBehaviour owner;
+            public IEnumerator steps;
+            public float wait;
         }
 
-        static void Step(int i)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)
         {
-            var r = routines[i];
-            if (r.routine.MoveNext())
-                routines[i] = (r.owner, r.routine, r.routine.Current is WaitForSeconds w ? w.seconds : 0);
+            Routine r = new Routine { owner = owner, steps = steps };
+            routines.Add(r);
+            Step(r);
+        }
+
+        /// <summary>Runs a coroutine to its next yield: null waits a frame, WaitForSeconds its scaled time.</summary>
+        static void Step(Routine r)
+        {
+            if (r.steps.MoveNext())
+                r.wait = r.steps.Current is WaitForSeconds w ? w.seconds : 0;
             else
-                routines.RemoveAt(i);
+                routines.Remove(r);
         }
 
         /// <summary>One frame: Awake, Start, Update, movement, coroutines, loading, then a scene switch.</summary>
@@ -347,11 +355,10 @@ namespace UnityEngine
                 Call(c, "Update");
                 (c as Rigidbody2D)?.Move();
             }
-            for (int i = routines.Count - 1; i >= 0; i--)
+            foreach (Routine r in routines.ToList())
             {
-                var r = routines[i];
-                if (!r.owner) routines.RemoveAt(i);
-                else if ((routines[i] = (r.owner, r.routine, r.wait - Time.deltaTime)).wait <= 0) Step(i);
+                if (!r.owner) routines.Remove(r);
+                else if ((r.wait -= Time.deltaTime) <= 0) Step(r);
             }
             foreach (AsyncOperation load in loads)
             {
