@@ -33,7 +33,8 @@ public class EndGame : MonoBehaviour
             Controller.instance.HideControllers.SetActive(false);
             CarController.instance.rb.constraints = RigidbodyConstraints2D.FreezePositionX;
         }
-        if (col.tag=="levelcompleted")
+        // The cmplt flag makes sure the level-complete steps run once, like dead above.
+        if (col.tag=="levelcompleted" && !cmplt)
         {
             FindObjectOfType<Audiomanager>().stop("GamePlaySound");
             if (PlayerPrefs.GetInt("sound") % 2 == 0)

@@ -288,7 +288,7 @@ public class GameTests
         PlayerPrefs.SetInt("Coins", 30);
         Load("GamePlay");
         Run("click Speedmanager SpeedDown", "wait 1");
-        string output = Run("trigger EndGame levelcompleted");
+        string output = Run("trigger EndGame levelcompleted", "trigger EndGame levelcompleted");
         Controller c = Controller.instance;
         Assert.Equal((true, false), (c.levelcompleted.activeSelf, c.HideControllers.activeSelf));
         Assert.Equal("Total Distance : 10M", c.totalDistance.text);
