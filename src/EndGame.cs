@@ -61,8 +61,7 @@ public class EndGame : MonoBehaviour
             {
                 // Example: DesertReached 3 and Level 3 gives DesertReached 4. With Level 1 it
                 // stays at 3.
-                int temp= PlayerPrefs.GetInt("DesertReached");
-                if (temp == PlayerPrefs.GetInt("Level"))
+                if (PlayerPrefs.GetInt("DesertReached") == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("DesertReached", PlayerPrefs.GetInt("DesertReached") + 1);
 
@@ -70,8 +69,7 @@ public class EndGame : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("Themeselected") == 1)
             {
-                int temp = PlayerPrefs.GetInt("GrassReached");
-                if (temp == PlayerPrefs.GetInt("Level"))
+                if (PlayerPrefs.GetInt("GrassReached") == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("GrassReached", PlayerPrefs.GetInt("GrassReached") + 1);
 
@@ -80,8 +78,7 @@ public class EndGame : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("Themeselected") == 2)
             {
-                int temp = PlayerPrefs.GetInt("SnowReached");
-                if (temp == PlayerPrefs.GetInt("Level"))
+                if (PlayerPrefs.GetInt("SnowReached") == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("SnowReached", PlayerPrefs.GetInt("SnowReached") + 1);
 
@@ -89,16 +86,14 @@ public class EndGame : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("Themeselected") == 3)
             {
-                int temp = PlayerPrefs.GetInt("LavaReached");
-                if (temp == PlayerPrefs.GetInt("Level"))
+                if (PlayerPrefs.GetInt("LavaReached") == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("LavaReached", PlayerPrefs.GetInt("LavaReached") + 1);
                 }
             }
             else if (PlayerPrefs.GetInt("Themeselected") == 4)
             {
-                int temp = PlayerPrefs.GetInt("CityReached");
-                if (temp == PlayerPrefs.GetInt("Level"))
+                if (PlayerPrefs.GetInt("CityReached") == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("CityReached", PlayerPrefs.GetInt("CityReached") + 1);
 
@@ -106,8 +101,7 @@ public class EndGame : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("Themeselected") == 5)
             {
-                int temp = PlayerPrefs.GetInt("WaterReached");
-                if (temp == PlayerPrefs.GetInt("Level"))
+                if (PlayerPrefs.GetInt("WaterReached") == PlayerPrefs.GetInt("Level"))
                 {
                     PlayerPrefs.SetInt("WaterReached", PlayerPrefs.GetInt("WaterReached") + 1);
 
