@@ -18,13 +18,13 @@ public class LoadingScreen : MonoBehaviour
     public void LoadScreenExample()
     {
         LoadScreenObj.SetActive(true);
-        StartCoroutine(LoadingScreen1());
+        StartCoroutine(LoadGamePlay());
         
     }
     /// <summary>
     /// Loads GamePlay in the background and holds back activation until the loading step finishes.
     /// </summary>
-    IEnumerator LoadingScreen1()
+    IEnumerator LoadGamePlay()
     {
         
        async = SceneManager.LoadSceneAsync("GamePlay");

@@ -24,25 +24,25 @@ public class ThemeUnlocker : MonoBehaviour
     {
         for(int i=0; i<mycarmanager.Length; i++)
         {
-            ThemeManager TempCarm = mycarmanager[i];
+            ThemeManager TempTheme = mycarmanager[i];
             if (PlayerPrefs.GetInt("Theme" + i) == 1)
             {
 
-                TempCarm.image.SetActive(false);
-                TempCarm.animator.enabled = true;
+                TempTheme.image.SetActive(false);
+                TempTheme.animator.enabled = true;
             }
             else
             {
 
-                TempCarm.image.SetActive(true);
-                TempCarm.animator.enabled = false;
+                TempTheme.image.SetActive(true);
+                TempTheme.animator.enabled = false;
             }
         }
     }
     public void releasedTheme(int a)
     {
-        ThemeManager TempCarm = mycarmanager[a];
-        if (TempCarm.themeNo == a && PlayerPrefs.GetInt("Coins") >= TempCarm.themePrice)
+        ThemeManager TempTheme = mycarmanager[a];
+        if (TempTheme.themeNo == a && PlayerPrefs.GetInt("Coins") >= TempTheme.themePrice)
         {
             // An unowned theme is bought here but not selected. A second press selects it.
             if (PlayerPrefs.GetInt("Theme"+ a) == 0)
@@ -52,10 +52,10 @@ public class ThemeUnlocker : MonoBehaviour
                     FindObjectOfType<Audiomanager>().play("Purchase");
                 }
                 PlayerPrefs.SetInt("Theme" + a, 1);
-                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins")- TempCarm.themePrice);
+                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins")- TempTheme.themePrice);
                 UiManager.instance.enviromentLeftCoins.text = "Total Coins : " + PlayerPrefs.GetInt("Coins").ToString();
-                TempCarm.image.SetActive(false);
-                TempCarm.animator.enabled = true;
+                TempTheme.image.SetActive(false);
+                TempTheme.animator.enabled = true;
             }
             else
             {
