@@ -65,7 +65,7 @@ public class UiManager : MonoBehaviour
 
         if (PlayerPrefs.GetInt("sound") % 2 == 0)
         {
-            FindObjectOfType<Audiomanager>().play("Click");;
+            FindObjectOfType<Audiomanager>().play("Click");
         }
         
         enviromentLeftCoins.text = "Total Coins : " + PlayerPrefs.GetInt("Coins").ToString();

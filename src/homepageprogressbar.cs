@@ -24,8 +24,8 @@ public class homepageprogressbar : MonoBehaviour
         {
             // Because of speed × deltaTime, a speed of 50 fills the bar in about 2 seconds.
             currentAmount += speed * Time.deltaTime;
-            text.text = ((int)currentAmount) + "%".ToString();
-            loadingBar.GetComponent<Image>().fillAmount = currentAmount / (float)100;
+            text.text = ((int)currentAmount) + "%";
+            loadingBar.GetComponent<Image>().fillAmount = currentAmount / 100;
         }
         else
         {
