@@ -39,27 +39,27 @@ public static class Host
     /// <summary>Runs one command of the player's, as the engine would hand it on.</summary>
     public static void Run(string line)
     {
-        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        switch (w.FirstOrDefault())
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        switch (words.FirstOrDefault())
         {
             case null:
                 break;
             case "wait":
-                for (int i = (int)Math.Round(float.Parse(w[1]) * 50); i > 0 && !quit; i--)
+                for (int i = (int)Math.Round(float.Parse(words[1]) * 50); i > 0 && !quit; i--)
                 {
                     Engine.Frame();
                 }
                 break;
             case "click":
-                Click(Find(w[1]), w[2], w.ElementAtOrDefault(3));
+                Click(Find(words[1]), words[2], words.ElementAtOrDefault(3));
                 break;
             case "key":
-                Engine.Press(Enum.Parse<KeyCode>(w[1]));
+                Engine.Press(Enum.Parse<KeyCode>(words[1]));
                 break;
             case "trigger":
             case "collide":
             case "leave":
-                Contact(Find(w[1]), w[0], w.ElementAtOrDefault(2));
+                Contact(Find(words[1]), words[0], words.ElementAtOrDefault(2));
                 break;
             case "show":
                 Show();
@@ -71,7 +71,7 @@ public static class Host
                 quit = true;
                 break;
             default:
-                Console.WriteLine("unknown command: " + w[0]);
+                Console.WriteLine("unknown command: " + words[0]);
                 break;
         }
     }

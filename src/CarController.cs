@@ -8,7 +8,7 @@ public class CarController : MonoBehaviour
     public static CarController instance;
     public Rigidbody2D rb;
     public float speed = 20f;
-    public float breakForce = 20f;
+    public float brakeForce = 20f;
     public float rotationSpeed = 100f;
     private float startX;
     private int totalDistance;
@@ -29,7 +29,7 @@ public class CarController : MonoBehaviour
         }
         if (Speedmanager.instance.breakDown)
         {
-            rb.AddForce(new Vector2(-breakForce, 0));
+            rb.AddForce(new Vector2(-brakeForce, 0));
         }
         if (Speedmanager.instance.leftRotation)
         {

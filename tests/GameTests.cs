@@ -9,8 +9,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, then the rules the jobs rest on. Each runs the scenes that host/ sets up, with
-/// the host's own commands, on a fresh save.
+/// One test for each thing the player does, then the rules those rest on. Each runs the scenes
+/// that host/ sets up, with the host's own commands, on a fresh save.
 /// </summary>
 public class GameTests
 {
